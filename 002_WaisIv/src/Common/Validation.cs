@@ -94,12 +94,13 @@ namespace Wais_Iv.Common
         /// <returns></returns>
         public static CancelEventArgs CheckScore(TextBox box, int maxScore, Control scoreName, CancelEventArgs e) {
             int score;
-            // On success Cancel is set to false; otherwise e is returned with whatever Cancel it
-            // arrived with. Only the ceiling is tested, so a negative value such as "-1" passes.
+            // On success Cancel is set to false; otherwise it is set to true, as in the other
+            // checks. Only the ceiling is tested, so a negative value such as "-1" passes.
             if (!string.IsNullOrEmpty(box.Text) && int.TryParse(box.Text, out score) && score <= maxScore) {
                 e.Cancel = false; // 検証に合格
                 return e;
             }
+            e.Cancel = true;
             return e;
         }
 

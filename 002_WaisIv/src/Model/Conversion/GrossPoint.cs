@@ -16,7 +16,7 @@ namespace Wais_Iv.Model.Conversion {
     /// <param name="name">検査名</param>
     /// <param name="value">検査値</param>
     /// <param name="checkStatus">値チェック状態</param>
-    public GrossPoint(string name, int? value, int? checkStatus) {
+    public GrossPoint(string name, int? value, int? checkStatus = null) {
       InspectionName = name;
       // A null raw score is stored as -1, so -1 means "not entered" in every later check.
       Value = value == null ? -1 : (int)value;
