@@ -1,4 +1,5 @@
 using System;
+using Wais_Iv.Model.Conversion;
 
 namespace Wais_Iv
 {
@@ -18,6 +19,10 @@ namespace Wais_Iv
             {
                 switch (args.Length == 0 ? string.Empty : args[0])
                 {
+                    case "encrypt":
+                        ConversionLogic.EncryptFiles();
+                        Console.WriteLine("変換テーブルを暗号化しました");
+                        return 0;
                     default:
                         return Refuse("コマンドが正しくありません");
                 }

@@ -206,8 +206,9 @@ namespace Wais_Iv.Model.Conversion
             }
 
             // Only the last path segment is used as the DataSet name, and it is also used again to
-            // rebuild the folder path.
-            foreach (var innerPath in Directory.GetDirectories(ConversionTableDirectoryPath))
+            // rebuild the folder path. The folders are taken in name order, since the file system's
+            // order differs between platforms.
+            foreach (var innerPath in Directory.GetDirectories(ConversionTableDirectoryPath).OrderBy(x => x, StringComparer.Ordinal))
             {
                 var subFolder = innerPath.Split(@"\".ToCharArray());
                 zipFileName = subFolder[subFolder.Length - 1];
@@ -217,9 +218,9 @@ namespace Wais_Iv.Model.Conversion
 
                 csvColumns = null;
 
-                // Each subfolder becomes one DataSet, appended in the order
-                // Directory.GetDirectories returns them. Lookups index DataSetList by
-                // (int)TableGroup, so the folder order has to line up with the enum order A1 … D3.
+                // Each subfolder becomes one DataSet, appended in name order. Lookups index
+                // DataSetList by (int)TableGroup, so the folder names have to sort in the enum
+                // order A1 … D3.
                 DataSet ds = new DataSet(zipFileName);
                 this.DataSetList.Add(ds);
 
