@@ -150,6 +150,28 @@ namespace WaisIv.Tests
         }
 
         [Fact]
+        public void EncryptTurnsTheCsvFilesOfTheTablesIntoEncFilesAndLeavesTheEncFiles()
+        {
+            var table = Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ConversionTable"), "*.enc", SearchOption.AllDirectories)
+                .OrderBy(x => x, StringComparer.Ordinal).First();
+            var source = Encrypt.FileDecrypt(table, Folder("encrypt"));
+            var text = File.ReadAllText(source);
+            var csv = Path.ChangeExtension(table, ".csv");
+            File.Copy(source, csv);
+            try
+            {
+                Assert.Equal(0, Run("encrypt").Code);
+            }
+            finally
+            {
+                File.Delete(csv);
+            }
+            Assert.Equal(text, File.ReadAllText(Encrypt.FileDecrypt(table, Folder("encrypt"))));
+            var result = ConversionTest.Test_Pattern1();
+            Assert.True(result.Status, result.Message);
+        }
+
+        [Fact]
         public void SelfTestWritesTheReportsOfTheSixPatterns()
         {
             var dir = Folder("selftest");

@@ -295,7 +295,7 @@ namespace Wais_Iv.Model.Conversion
                 var subFolder = innerPath.Split(@"\".ToCharArray());
                 zipFileName = subFolder[subFolder.Length - 1];
 
-                foreach (var file in Directory.GetFiles(Path.Combine(ConversionTableDirectoryPath, zipFileName)))
+                foreach (var file in Directory.GetFiles(Path.Combine(ConversionTableDirectoryPath, zipFileName), "*.csv"))
                 {
                     fileName = Path.GetFileName(file);
                     //各csvファイルに対して暗号化処理を行う
