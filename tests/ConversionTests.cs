@@ -99,6 +99,18 @@ namespace WaisIv.Tests
         }
 
         [Fact]
+        public void ComparingByFsiqBandWithoutAnFsiqUsesTheWholeSampleTable()
+        {
+            var exam = Exam(1992);
+            exam.s_symbolsearch_check = 0;
+            exam.s_sign_check = 0;
+            var result = new ConversionLogic().Execute(exam, new CreateReportViewModel { DC_ComparisonStandard = 1 }, false);
+            Assert.True(result.Status, result.Message);
+            Assert.Null(Index(result, "FSIQ").SynthesisScore);
+            Assert.Contains(result.DiscrepancyComparisonManager.List, x => x.Name == "VCI-PRI" && x.StandardPopRate > -1);
+        }
+
+        [Fact]
         public void TheReportFileHoldsEveryTableFilled()
         {
             var dir = Path.Combine(TemporaryApplicationData.Folder, "report");

@@ -1619,9 +1619,9 @@ namespace Wais_Iv.Model.Conversion
                             }
                             else
                             {
-                                // This banding uses the FSIQ value. It relies on FSIQ's
-                                // SynthesisScore being set whenever this branch is reached.
-                                discrepancyComparison.StandardPopRate = GetB2StandardPopRate(Math.Abs(scoreDifference), physicalIndexName, fsiq.SynthesisScore.Value, model.DC_ComparisonStandard);
+                                // This banding uses the FSIQ value. Without an FSIQ, -1 selects
+                                // the whole-sample table, as the GAI option's placeholder does.
+                                discrepancyComparison.StandardPopRate = GetB2StandardPopRate(Math.Abs(scoreDifference), physicalIndexName, fsiq.SynthesisScore != null ? fsiq.SynthesisScore.Value : -1, model.DC_ComparisonStandard);
                             }
 
                         }
@@ -2023,9 +2023,9 @@ namespace Wais_Iv.Model.Conversion
                     // 語音整列の最長スパンから標準出現率を求める
                     var lastSpan = grossPointManager.GetGrossPointByInspectionName("語音整列：最長スパン");
 
-                    // The span rate is looked up only for ages under 69. Otherwise it is set to
-                    // -1.
-                    if (ElapsedYears < 69)
+                    // The span rate is looked up only for ages up to the 65-69 group. Otherwise
+                    // it is set to -1.
+                    if (ElapsedYears < 70)
                     {
                         lastSpan.StandardPopRate = GetC5StandardPopRate(lastSpan.Value);
                     }
