@@ -142,7 +142,7 @@ namespace WAIS_IV_Setup
 				param = "-i \"" + param + "\"";
 				
 
-                //新しいウィンドウを作らないようにする
+                //新しいウィンドウを作らないようにする（シェル実行では無視される）
                 sw = true;
 
                 //起動するファイルの情報を設定
@@ -150,7 +150,7 @@ namespace WAIS_IV_Setup
                 proc.StartInfo.Arguments = param;
                 proc.StartInfo.Verb = "RunAs";
                 proc.StartInfo.CreateNoWindow = sw;
-                proc.StartInfo.UseShellExecute = false;
+                proc.StartInfo.UseShellExecute = true;
                 //アプリケーションを起動
                 proc.Start();
                 //アプリケーションが終了するまで待機
