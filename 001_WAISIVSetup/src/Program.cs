@@ -124,7 +124,7 @@ namespace WAIS_IV_Setup
             bool result = false;
 			// This is the folder holding the running executable, so WAIS-IV.msi must be shipped
 			// beside it.
-			string System32Path = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
+			string exeDirectoryPath = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
             string fn = string.Empty;
             string param = string.Empty;
             bool sw = false;
@@ -137,7 +137,7 @@ namespace WAIS_IV_Setup
                 //ファイル名の設定
                 fn = Path.Combine(System.Environment.SystemDirectory, "msiexec.exe");
                 //パラメータの設定
-                param = Path.Combine(System32Path, "WAIS-IV.msi");
+                param = Path.Combine(exeDirectoryPath, "WAIS-IV.msi");
 				// The path is quoted so that a folder with spaces stays one argument to msiexec.
 				param = "-i \"" + param + "\"";
 				

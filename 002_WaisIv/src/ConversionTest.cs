@@ -32,10 +32,10 @@ namespace Wais_Iv
             var d1 = new DateTime(1992, 2, 1);
             var d2 = new DateTime(2018, 9, 4);
 
-            var box = new ConversionLogic();
+            var logic = new ConversionLogic();
 
             // Every pass builds an identical record, so each call gets the same input and only the
-            // shared box instance carries over between passes.
+            // shared logic instance carries over between passes.
             for (var i = 1; i < 10000; i++)
             {
                 var master = new ExamMaster()
@@ -113,10 +113,10 @@ namespace Wais_Iv
 
                 // This call passes null for the model and true for the flag, unlike the single
                 // patterns, which pass a filled model and false.
-                box.Execute(master, null, true);
+                logic.Execute(master, null, true);
             }
 
-            box = null;
+            logic = null;
             var t2 = DateTime.Now;
 
             return new ConversionResult();
@@ -240,8 +240,8 @@ namespace Wais_Iv
             //２　言語性検査を考慮しない標準版の出力結果を流用（言語性検査課題を実施していない場合）
             model.OptionGAI = 0;
 
-            var box = new ConversionLogic();
-            return box.Execute(master, model, false);
+            var logic = new ConversionLogic();
+            return logic.Execute(master, model, false);
         }
 
 
@@ -358,8 +358,8 @@ namespace Wais_Iv
             //２　言語性検査を考慮しない標準版の出力結果を流用（言語性検査課題を実施していない場合）
             model.OptionGAI = 1;
 
-            var box = new ConversionLogic();
-            return box.Execute(master, model, false);
+            var logic = new ConversionLogic();
+            return logic.Execute(master, model, false);
         }
 
         /// <summary>
@@ -475,8 +475,8 @@ namespace Wais_Iv
             //２　言語性検査を考慮しない標準版の出力結果を流用（言語性検査課題を実施していない場合）
             model.OptionGAI = 1;
 
-            var box = new ConversionLogic();
-            return box.Execute(master, model, false);
+            var logic = new ConversionLogic();
+            return logic.Execute(master, model, false);
         }
 
         /// <summary>
@@ -591,8 +591,8 @@ namespace Wais_Iv
             //２　言語性検査を考慮しない標準版の出力結果を流用（言語性検査課題を実施していない場合）
             model.OptionGAI = 1;
 
-            var box = new ConversionLogic();
-            return box.Execute(master, model, false);
+            var logic = new ConversionLogic();
+            return logic.Execute(master, model, false);
         }
         
         /// <summary>
@@ -708,8 +708,8 @@ namespace Wais_Iv
             //２　言語性検査を考慮しない標準版の出力結果を流用（言語性検査課題を実施していない場合）
             model.OptionGAI = 1;
 
-            var box = new ConversionLogic();
-            return box.Execute(master, model, false);
+            var logic = new ConversionLogic();
+            return logic.Execute(master, model, false);
         }
 
         /// <summary>
@@ -824,8 +824,8 @@ namespace Wais_Iv
             //２　言語性検査を考慮しない標準版の出力結果を流用（言語性検査課題を実施していない場合）
             model.OptionGAI = 0;
 
-            var box = new ConversionLogic();
-            return box.Execute(master, model, false);
+            var logic = new ConversionLogic();
+            return logic.Execute(master, model, false);
         }
 
         /// <summary>

@@ -195,7 +195,7 @@ namespace Wais_Iv.Model.Conversion
             var personalTemporaryPath = string.Format(@"C:\Users\{0}\AppData\Local\Temp", Environment.UserName);
 
             var fileList = string.Empty;
-            string zipFileName = string.Empty;
+            string tableFolderName = string.Empty;
             string fileName = string.Empty;
             string absPath = string.Empty;
             string[] csvColumns = null;
@@ -211,8 +211,8 @@ namespace Wais_Iv.Model.Conversion
             foreach (var innerPath in Directory.GetDirectories(ConversionTableDirectoryPath).OrderBy(x => x, StringComparer.Ordinal))
             {
                 var subFolder = innerPath.Split(@"\".ToCharArray());
-                zipFileName = subFolder[subFolder.Length - 1];
-                var basePath = Path.Combine(ConversionTableDirectoryPath, zipFileName);
+                tableFolderName = subFolder[subFolder.Length - 1];
+                var basePath = Path.Combine(ConversionTableDirectoryPath, tableFolderName);
 
                 var columnSpecificationPath = Path.Combine(basePath, "カラム仕様.enc");
 
@@ -221,7 +221,7 @@ namespace Wais_Iv.Model.Conversion
                 // Each subfolder becomes one DataSet, appended in name order. Lookups index
                 // DataSetList by (int)TableGroup, so the folder names have to sort in the enum
                 // order A1 … D3.
-                DataSet ds = new DataSet(zipFileName);
+                DataSet ds = new DataSet(tableFolderName);
                 this.DataSetList.Add(ds);
 
                 // The column specification file is decrypted to the temp folder, read, and deleted
@@ -286,16 +286,16 @@ namespace Wais_Iv.Model.Conversion
         /// </summary>
         public static void EncryptFiles()
         {
-            var zipFileName = string.Empty;
+            var tableFolderName = string.Empty;
             var fileName = string.Empty;
             var absPath = string.Empty;
 
             foreach (var innerPath in Directory.GetDirectories(ConversionTableDirectoryPath))
             {
                 var subFolder = innerPath.Split(@"\".ToCharArray());
-                zipFileName = subFolder[subFolder.Length - 1];
+                tableFolderName = subFolder[subFolder.Length - 1];
 
-                foreach (var file in Directory.GetFiles(Path.Combine(ConversionTableDirectoryPath, zipFileName), "*.csv"))
+                foreach (var file in Directory.GetFiles(Path.Combine(ConversionTableDirectoryPath, tableFolderName), "*.csv"))
                 {
                     fileName = Path.GetFileName(file);
                     //各csvファイルに対して暗号化処理を行う

@@ -12,19 +12,19 @@ namespace Wais_Iv.Model.Conversion
         /// </summary>
         public static int GetElapsedMonths(DateTime baseDay, DateTime day)
         {
-            var years = 0;
-            if (day < baseDay) return years;
+            var months = 0;
+            if (day < baseDay) return months;
 
-            years = 12 * (day.Year - baseDay.Year) + (day.Month - baseDay.Month);
+            months = 12 * (day.Year - baseDay.Year) + (day.Month - baseDay.Month);
             // When day of month has not reached baseDay's, the last month is not complete yet.
-            if (baseDay.Day <= day.Day) return years;
+            if (baseDay.Day <= day.Day) return months;
 
             // A month-end day counts as reaching baseDay's day: from Jan 31 to Feb 28 is 1 month,
             // not 0.
             if (day.Day == DateTime.DaysInMonth(day.Year, day.Month) && day.Day <= baseDay.Day)
-                return years;
+                return months;
 
-            return years - 1;
+            return months - 1;
         }
 
         /// <summary>
