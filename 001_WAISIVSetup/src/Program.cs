@@ -97,14 +97,7 @@ namespace WAIS_IV_Setup
                 return;
             }
 
-            bool fail=false;
             if (ExecInstall() == false)
-            {
-                fail = true;
-            }
-
-
-            if (fail)
             {
                 MessageBox.Show(
                     "インストールに失敗しました",
@@ -127,7 +120,6 @@ namespace WAIS_IV_Setup
 			string exeDirectoryPath = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
             string fn = string.Empty;
             string param = string.Empty;
-            bool sw = false;
             System.Diagnostics.Process proc =
                 new System.Diagnostics.Process();
             // Any exception while starting or waiting leaves result false and is reported as a
@@ -142,14 +134,12 @@ namespace WAIS_IV_Setup
 				param = "-i \"" + param + "\"";
 				
 
-                //新しいウィンドウを作らないようにする（シェル実行では無視される）
-                sw = true;
-
                 //起動するファイルの情報を設定
                 proc.StartInfo.FileName = fn;
                 proc.StartInfo.Arguments = param;
                 proc.StartInfo.Verb = "RunAs";
-                proc.StartInfo.CreateNoWindow = sw;
+                //新しいウィンドウを作らないようにする（シェル実行では無視される）
+                proc.StartInfo.CreateNoWindow = true;
                 proc.StartInfo.UseShellExecute = true;
                 //アプリケーションを起動
                 proc.Start();

@@ -43,8 +43,7 @@ namespace Wais_Iv.Model
                     // cannot be read back.
                     var keyGenerator = new Rfc2898DeriveBytes(key, 16);
 
-                    var dSalt = new byte[16];
-                    dSalt = keyGenerator.Salt;
+                    var dSalt = keyGenerator.Salt;
                     // 16 bytes give the 128-bit key set above.
                     var dKey = keyGenerator.GetBytes(16);
 

@@ -1736,7 +1736,7 @@ namespace Wais_Iv.Model.Conversion
                                     grossPoint.SwAverage = EvaluationPointAverage;
 
                                     // 差を求める
-                                    double scoreDifference = (double)grossPoint.ValidEvaluationPoint - EvaluationPointAverage;
+                                    double scoreDifference = grossPoint.ValidEvaluationPoint - EvaluationPointAverage;
 
                                     // 有意水準による判断を行う
                                     double sl = GetB5SignificanceLevel(grossPoint.StrengthWeaknessOrderBy, "有意水準" + SignificanceLevel.Rate05, "10基本検査");
@@ -1809,7 +1809,7 @@ namespace Wais_Iv.Model.Conversion
                                     grossPoint.SwAverage = EvaluationPointAverage;
 
                                     // 差を求める
-                                    double scoreDifference = (double)grossPoint.ValidEvaluationPoint - EvaluationPointAverage;
+                                    double scoreDifference = grossPoint.ValidEvaluationPoint - EvaluationPointAverage;
 
                                     // 有意水準による判断を行う
                                     double sl = GetB5SignificanceLevel(grossPoint.StrengthWeaknessOrderBy, "有意水準" + SignificanceLevel.Rate05, "10基本検査");
@@ -1877,7 +1877,7 @@ namespace Wais_Iv.Model.Conversion
                                         grossPoint.SwAverage = EvaluationPointAverage;
 
                                         // 差を求める
-                                        double scoreDifference = (double)grossPoint.ValidEvaluationPoint - EvaluationPointAverage;
+                                        double scoreDifference = grossPoint.ValidEvaluationPoint - EvaluationPointAverage;
 
                                         // 有意水準による判断を行う
                                         double sl = GetB5SignificanceLevel(listIndex, "有意水準" + SignificanceLevel.Rate05, index.LogicalIndexName);
@@ -1946,7 +1946,7 @@ namespace Wais_Iv.Model.Conversion
                                                 grossPoint.SwAverage = EvaluationPointAverage;
 
                                                 // 差を求める
-                                                double scoreDifference = (double)grossPoint.ValidEvaluationPoint - EvaluationPointAverage;
+                                                double scoreDifference = grossPoint.ValidEvaluationPoint - EvaluationPointAverage;
 
                                                 // 有意水準による判断を行う
                                                 double sl = GetB5SignificanceLevel(listIndex, "有意水準" + SignificanceLevel.Rate05, index.LogicalIndexName);
