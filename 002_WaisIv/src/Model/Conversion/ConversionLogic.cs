@@ -720,10 +720,10 @@ namespace Wais_Iv.Model.Conversion
             DataTable base_dt = null;
             switch (significanceLevel)
             {
-                case ".05":
+                case SignificanceLevel.Rate05:
                     base_dt = DataSetList[(int)TableGroup.B3].Tables["05水準.csv"];
                     break;
-                case ".15":
+                case SignificanceLevel.Rate15:
                     base_dt = DataSetList[(int)TableGroup.B3].Tables["15水準.csv"];
                     break;
             }
