@@ -96,8 +96,8 @@ namespace WaisIv.Tests
         {
             var here = AppDomain.CurrentDomain.BaseDirectory;
             var package = Path.Combine(here, Literals("ExecInstall").Single(x => x.EndsWith(".msi")));
-            var path = Environment.GetEnvironmentVariable("PATH");
-            Environment.SetEnvironmentVariable("PATH", here + Path.PathSeparator + path);
+            var directory = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = here;
             try
             {
                 File.WriteAllText(package, string.Empty);
@@ -109,7 +109,7 @@ namespace WaisIv.Tests
             finally
             {
                 File.Delete(package);
-                Environment.SetEnvironmentVariable("PATH", path);
+                Environment.CurrentDirectory = directory;
             }
         }
     }
